@@ -1,0 +1,10 @@
+/// <summary>
+/// Simple is 0; FullNoArticle is 3.
+/// </summary>
+public enum NameStyle
+{
+	Simple,
+	Full,
+	Ref,
+	FullNoArticle
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Lowercase members; everyone is 0.
+/// </summary>
+public enum WitnessType
+{
+	everyone,
+	crime,
+	music,
+	ally
+}

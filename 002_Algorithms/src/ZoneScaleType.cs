@@ -1,0 +1,9 @@
+/// <summary>
+/// None 0, Void 1, Quest 2.
+/// </summary>
+public enum ZoneScaleType
+{
+	None,
+	Void,
+	Quest
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+
+namespace Dungen {
+	/// <summary>
+	/// Values start at 1, so the default 0 is no formula.
+	/// </summary>
+	public enum HeuristicFormula {
+		Manhattan = 1,
+		MaxDXDY = 2,
+		DiagonalShortCut = 3,
+		Euclidean = 4,
+		EuclideanNoSQR = 5,
+		Custom1 = 6
+	}
+}
