@@ -15,10 +15,10 @@ public class WordGen
 
 	public static void Init()
 	{
-		// Rows are appended to groups, so a second Init would duplicate them. The initialized flag
-		// guards this.
+		// groups is rebuilt, so a second Init does not duplicate its rows.
 		source.Init();
 		initialized = true;
+		groups.Clear();
 		foreach (var row in source.rows)
 			groups.GetOrCreate(row.group).Add(row);
 		listMix.Clear();

@@ -1,0 +1,23 @@
+// The host's part: builds the scene that the engine would load for one start, runs it and
+// prints what the screen would show.
+using System;
+
+namespace Example
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			string scene = args.Length > 0 ? args[0] : "";
+			string arg = args.Length > 1 ? args[1] : null;
+			switch (scene)
+			{
+				case "names":
+					Scenes.Names(arg ?? "EN");
+					return 0;
+			}
+			Console.WriteLine("usage: dotnet run --project example -- <names> [args]");
+			return 1;
+		}
+	}
+}
