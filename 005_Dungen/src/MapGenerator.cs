@@ -91,9 +91,9 @@ namespace Dungen
 			for (tries = 0; tries < 1000; tries++)
 			{
 				int xDif = Random.Range (0, randomSize.x);
+				int yDif = Random.Range (0, randomSize.y);
 				mapX = size.x + xDif;
-				// Both sides use xDif, so the extra size is the same in each direction.
-				mapY = size.y + xDif;
+				mapY = size.y + yDif;
 
 				data = new MapData ();
 				data.Prepare (this, mapX, mapY);
