@@ -15,11 +15,14 @@ namespace Example
 				case "names":
 					Scenes.Names(arg ?? "EN");
 					return 0;
+				case "chainload":
+					Scenes.Chainload();
+					return 0;
 				case "dungen":
 					Scenes.Dungen(arg ?? "RoundRooms", args.Length > 2 ? args[2] : null);
 					return 0;
 			}
-			Console.WriteLine("usage: dotnet run --project example -- <names|dungen> [args]");
+			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload> [args]");
 			return 1;
 		}
 	}
