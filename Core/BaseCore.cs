@@ -1,3 +1,6 @@
+using Core;
+using System.Collections.Generic;
+using Sound;
 using UnityEngine;
 
 // The game's core, the one behaviour that the game's systems reach through Instance.
@@ -7,10 +10,26 @@ public class BaseCore : MonoBehaviour
 
 	public string langCode = "EN";
 
+	public List<BGMData> bgms = new List<BGMData>();
+
 	protected virtual void Awake()
 	{
 		BaseCore.Instance = this;
 		Lang.Init(this.langCode);
 		ModManager.Init(CorePath.packageCore);
+	}
+
+	// The BGMs among the sound data that the SoundManager holds, ordered by id.
+	public void RebuildBGMList()
+	{
+		this.bgms.Clear();
+		foreach (SoundData data in SoundManager.current.sounds)
+		{
+			if (data is BGMData bgm)
+			{
+				this.bgms.Add(bgm);
+			}
+		}
+		this.bgms.Sort((a, b) => a.id.CompareTo(b.id));
 	}
 }

@@ -13,6 +13,23 @@ public static class ClassExtension
 		return list[Rand.rnd(list.Count)];
 	}
 
+	public static void Shuffle<T>(this IList<T> list)
+	{
+		for (int i = list.Count - 1; i > 0; i--)
+		{
+			int j = Rand.rnd(i + 1);
+			T t = list[i];
+			list[i] = list[j];
+			list[j] = t;
+		}
+	}
+
+	// A copy of the asset.
+	public static T Instantiate<T>(this T obj) where T : UnityEngine.ScriptableObject
+	{
+		return UnityEngine.Object.Instantiate<T>(obj);
+	}
+
 	public static int ToInt(this string s)
 	{
 		int.TryParse(s, out int result);

@@ -18,11 +18,14 @@ namespace Example
 				case "chainload":
 					Scenes.Chainload();
 					return 0;
+				case "sound":
+					Scenes.SoundStart();
+					return 0;
 				case "dungen":
 					Scenes.Dungen(arg ?? "RoundRooms", args.Length > 2 ? args[2] : null);
 					return 0;
 			}
-			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload> [args]");
+			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload|sound> [args]");
 			return 1;
 		}
 	}

@@ -11,6 +11,7 @@ public class ChainloadTests
 
 	public ChainloadTests()
 	{
+		Engine.Clear();
 		ModManager.IsInitialized = false;
 		ModManager.ListPluginObject.Clear();
 		Directory.CreateDirectory(Path.Combine(root, "Mod"));
