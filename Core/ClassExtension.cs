@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 // The extension methods that the game's parts call.
 public static class ClassExtension
@@ -6,6 +8,73 @@ public static class ClassExtension
 	public static bool IsEmpty(this string s)
 	{
 		return string.IsNullOrEmpty(s);
+	}
+
+	public static string IsEmpty(this string s, string defaultStr)
+	{
+		return string.IsNullOrEmpty(s) ? defaultStr : s;
+	}
+
+	public static T ToEnum<T>(this int value) where T : struct, Enum
+	{
+		return (T)Enum.ToObject(typeof(T), value);
+	}
+
+	public static T ToEnum<T>(this string value) where T : struct, Enum
+	{
+		return Enum.Parse<T>(value, true);
+	}
+
+	// The value of the field named s on obj.
+	public static T ToField<T>(this string s, object obj)
+	{
+		FieldInfo field = obj.GetType().GetField(s);
+		return (field == null) ? default(T) : (T)field.GetValue(obj);
+	}
+
+	public static string TryAddExtension(this string s, string ext)
+	{
+		return s.EndsWith("." + ext) ? s : (s + "." + ext);
+	}
+
+	// The angle wrapped into 0 to 360.
+	public static float ClampAngle(this float angle)
+	{
+		angle %= 360f;
+		return (angle < 0f) ? (angle + 360f) : angle;
+	}
+
+	public static void Set<TKey, TValue>(this Dictionary<TKey, TValue> dict, Dictionary<TKey, TValue> from)
+	{
+		dict.Clear();
+		foreach (KeyValuePair<TKey, TValue> pair in from)
+		{
+			dict[pair.Key] = pair.Value;
+		}
+	}
+
+	public static TValue TryGetValue<TKey, TValue>(this Dictionary<TKey, TValue> dict, TKey key, TValue fallback = default(TValue))
+	{
+		return dict.TryGetValue(key, out TValue value) ? value : fallback;
+	}
+
+	public static TValue FirstItem<TKey, TValue>(this Dictionary<TKey, TValue> dict)
+	{
+		foreach (TValue value in dict.Values)
+		{
+			return value;
+		}
+		return default(TValue);
+	}
+
+	// The item after item, the first after the last or when item is not in the list.
+	public static T NextItem<T>(this IList<T> list, T item)
+	{
+		if (list.Count == 0)
+		{
+			return default(T);
+		}
+		return list[(list.IndexOf(item) + 1) % list.Count];
 	}
 
 	public static T RandomItem<T>(this IList<T> list)

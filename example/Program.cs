@@ -21,11 +21,14 @@ namespace Example
 				case "sound":
 					Scenes.SoundStart();
 					return 0;
+				case "preview":
+					Scenes.Preview(arg);
+					return 0;
 				case "dungen":
 					Scenes.Dungen(arg ?? "RoundRooms", args.Length > 2 ? args[2] : null);
 					return 0;
 			}
-			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload|sound> [args]");
+			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload|sound|preview> [args]");
 			return 1;
 		}
 	}

@@ -1,7 +1,10 @@
 // Stand-in for the game engine's colours and textures (UnityEngine): a Texture2D holds Color32
 // pixels with y = 0 at the bottom row; PNG files are read and written with StbImageSharp and
-// StbImageWriteSharp.
+// StbImageWriteSharp. A Sprite is a texture and a rectangle of it.
+using System;
+using System.Globalization;
 using System.IO;
+using StbImageSharp;
 using StbImageWriteSharp;
 
 namespace UnityEngine
@@ -17,6 +20,18 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
+
+		public static Color white => new Color(1f, 1f, 1f, 1f);
+
+		public static bool operator ==(Color a, Color b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
+
+		public static bool operator !=(Color a, Color b) => !(a == b);
+
+		public override bool Equals(object o) => o is Color c && this == c;
+
+		public override int GetHashCode() => (this.r, this.g, this.b, this.a).GetHashCode();
+
+		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 
 		public static implicit operator Color32(Color c) => new Color32((byte)(Mathf.Clamp01(c.r) * 255f + 0.5f), (byte)(Mathf.Clamp01(c.g) * 255f + 0.5f), (byte)(Mathf.Clamp01(c.b) * 255f + 0.5f), (byte)(Mathf.Clamp01(c.a) * 255f + 0.5f));
 	}
@@ -34,6 +49,76 @@ namespace UnityEngine
 		}
 	}
 
+	public static class ColorUtility
+	{
+		public static string ToHtmlStringRGBA(Color color)
+		{
+			Color32 c = color;
+			return $"{c.r:X2}{c.g:X2}{c.b:X2}{c.a:X2}";
+		}
+
+		// "#RRGGBB" or "#RRGGBBAA"; false, with clear, for anything else.
+		public static bool TryParseHtmlString(string html, out Color color)
+		{
+			color = default;
+			string hex = html.TrimStart('#');
+			if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, NumberStyles.HexNumber, null, out uint v))
+			{
+				return false;
+			}
+			if (hex.Length == 6)
+			{
+				v = (v << 8) | 0xFF;
+			}
+			color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
+			return true;
+		}
+	}
+
+	public enum FilterMode
+	{
+		Point,
+		Bilinear,
+		Trilinear
+	}
+
+	public enum SpriteMeshType
+	{
+		FullRect,
+		Tight
+	}
+
+	public struct Rect
+	{
+		public float x, y, width, height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class Material : Object
+	{
+	}
+
+	public class Sprite : Object
+	{
+		public Texture2D texture;
+
+		public Rect rect;
+
+		public Vector2 pivot;
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f, uint extrude = 0, SpriteMeshType meshType = SpriteMeshType.Tight)
+		{
+			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture.name };
+		}
+	}
+
 	public static class Mathf
 	{
 		public static float Clamp01(float v) => v < 0f ? 0f : (v > 1f ? 1f : v);
@@ -47,6 +132,8 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		private Color32[] pixels;
+
+		public FilterMode filterMode;
 
 		public Texture2D(int width, int height)
 		{
@@ -94,6 +181,16 @@ namespace UnityEngine
 
 	public static class ImageConversion
 	{
+		public static bool LoadImage(this Texture2D tex, byte[] data)
+		{
+			ImageResult image = ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+			tex.width = image.Width;
+			tex.height = image.Height;
+			tex.SetPixels32(new Color32[image.Width * image.Height]);
+			tex.FlippedBytes(image.Data, true);
+			return true;
+		}
+
 		public static byte[] EncodeToPNG(this Texture2D tex)
 		{
 			using (MemoryStream stream = new MemoryStream())

@@ -6,6 +6,11 @@ namespace UnityEngine.UI
 	{
 	}
 
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+	}
+
 	public class RawImage : Graphic
 	{
 		public Texture texture;

@@ -244,12 +244,15 @@ public class PCCData
 	}
 
 	/// <summary>
-	/// Steps forward through the available parts; the argument a is not read, so it always moves to
-	/// the next part.
+	/// Steps through the available parts: forward, or back when a is negative.
 	/// </summary>
 	public void ChangePart(string idPartsSet, int a)
 	{
 		List<PCC.Part> availableParts = PCC.GetAvailableParts(this.GetBodySet(), idPartsSet, null);
+		if (a < 0)
+		{
+			availableParts.Reverse();
+		}
 		PCC.Part part = this.GetPart(idPartsSet);
 		part = availableParts.NextItem(part);
 		if (part != null)
@@ -332,9 +335,7 @@ public class PCCData
 			ColorUtility.TryParseHtmlString("#" + array[2], out color);
 			if (applyMod)
 			{
-				// The return value of ApplyColorMod is discarded, so applyMod does not change the
-				// colour returned here.
-				PCCManager.current.ApplyColorMod(color);
+				color = PCCManager.current.ApplyColorMod(color);
 			}
 			return color;
 		}
@@ -343,10 +344,10 @@ public class PCCData
 
 	public void SwitchGender(bool changeParts = true)
 	{
-		PCC.BodySet bodySet = this.GetBodySet();
+		// Starts from the body set the body part uses.
+		PCC.BodySet bodySet = this.GetPart("body")?.bodySet ?? this.GetBodySet();
 		string id = bodySet.id;
-		// Both branches pick "female", so only parts from other body sets get retargeted.
-		string text = (bodySet.id == "female") ? "female" : "female";
+		string text = (bodySet.id == "female") ? "male" : "female";
 		if (changeParts)
 		{
 			foreach (string[] array in this.map.Values)

@@ -51,8 +51,8 @@ public class PCCUniformManager
 	}
 
 	/// <summary>
-	/// The part arrays are shared with the source data, not copied, so later colour edits on it
-	/// also change the template. An empty uniform deletes its key.
+	/// The part arrays are copied, so later edits on the source data leave the template as it is.
+	/// An empty uniform deletes its key.
 	/// </summary>
 	public void SaveUniform(PCCData data, string _id, bool male)
 	{
@@ -63,7 +63,7 @@ public class PCCUniformManager
 		{
 			if (data.map.ContainsKey(arg))
 			{
-				pccdata.map[arg] = data.map[arg];
+				pccdata.map[arg] = (string[])data.map[arg].Clone();
 			}
 		}
 		if (pccdata.map.Count == 0)
@@ -97,12 +97,33 @@ public class PCCUniformManager
 		}
 	}
 
+	/// <summary>
+	/// Falls back to the other gender's uniform when allowed and none is stored for this one.
+	/// </summary>
 	public void Apply(PCCData data, string _id, bool male, bool canUseOtherGender)
 	{
+		PCCData uniform = this.GetUniform(_id, male);
+		if (uniform == null && canUseOtherGender)
+		{
+			uniform = this.GetUniform(_id, !male);
+		}
+		if (uniform != null)
+		{
+			this.Apply(data, uniform);
+		}
 	}
 
+	/// <summary>
+	/// The data's uniform parts sets are replaced by copies of the uniform's.
+	/// </summary>
 	public void Apply(PCCData data, PCCData uniform)
 	{
+		this.RemoveUniform(data);
+		foreach (KeyValuePair<string, string[]> keyValuePair in uniform.map)
+		{
+			data.map[keyValuePair.Key] = (string[])keyValuePair.Value.Clone();
+		}
+		data.isDirty = true;
 	}
 
 	public void RemoveUniform(PCCData data)

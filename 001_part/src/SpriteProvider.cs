@@ -37,16 +37,23 @@ public class SpriteProvider
 		this.OnSetPCC();
 	}
 
+	/// <summary>
+	/// Shows the manager's walk variation of that body.
+	/// </summary>
 	public void SetCustomBody(string _idBody)
 	{
 		this.pcc = null;
+		this.vCurrent = this.manager.GetVariation(_idBody, "walk");
 		this.OnSetPCC();
 	}
 
 	public void OnSetPCC()
 	{
-		this.pcc.Build(false);
-		this.vCurrent = this.pcc.variation;
+		if (this.pcc != null)
+		{
+			this.pcc.Build(false);
+			this.vCurrent = this.pcc.variation;
+		}
 		this.reverse = false;
 		this.SetDir();
 		this.SetSpriteIdle();

@@ -191,6 +191,12 @@ public class SpriteVariation
             fixDir = idAnime == "walk" && format.fixDir;
             dirs = format.dirs;
 
+            // A variation that owns its texture cuts its sprites from it.
+            if (buildSprites && item != null)
+            {
+                tex = item.GetObject();
+                BuildSprites(tex);
+            }
         }
 
     }

@@ -62,7 +62,7 @@ public class SpriteVariationManager : MonoBehaviour
 
     /// <summary>
     /// Add throws on duplicate ids, so each actor source id must be unique and Init must run only
-    /// once.
+    /// once. Each custom body's texture is registered as a variation under its key.
     /// </summary>
     public void Init()
     {
@@ -70,6 +70,11 @@ public class SpriteVariationManager : MonoBehaviour
         {
             var src = new SpriteVariationSource(d);
             mapSource.Add(src.id, src);
+        }
+        foreach (var item in MOD.actorTextures)
+        {
+            var variation = new SpriteVariation(item);
+            map[variation.key] = variation;
         }
     }
 
