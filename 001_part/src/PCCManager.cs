@@ -55,7 +55,9 @@ public class PCCManager : MonoBehaviour
 					id = Path.GetFileName(dirSet),
 					bodySet = bodySet
 				};
-				foreach (string file in Directory.GetFiles(dirSet, "*_*.png"))
+				string[] files = Directory.GetFiles(dirSet, "*_*.png");
+				Array.Sort<string>(files, StringComparer.Ordinal);
+				foreach (string file in files)
 				{
 					ModItem<Texture2D> item = new ModItem<Texture2D>(new FileInfo(file));
 					string idPart = item.id.Substring(0, item.id.LastIndexOf('_'));
