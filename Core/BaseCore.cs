@@ -19,6 +19,17 @@ public class BaseCore : MonoBehaviour
 		ModManager.Init(CorePath.packageCore);
 	}
 
+	public void WaitForEndOfFrame(System.Action action)
+	{
+		base.StartCoroutine(BaseCore.AtEndOfFrame(action));
+	}
+
+	private static System.Collections.IEnumerator AtEndOfFrame(System.Action action)
+	{
+		yield return new WaitForEndOfFrame();
+		action();
+	}
+
 	// The BGMs among the sound data that the SoundManager holds, ordered by id.
 	public void RebuildBGMList()
 	{

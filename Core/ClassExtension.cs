@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using UnityEngine;
 
 // The extension methods that the game's parts call.
 public static class ClassExtension
@@ -75,6 +76,51 @@ public static class ClassExtension
 			return default(T);
 		}
 		return list[(list.IndexOf(item) + 1) % list.Count];
+	}
+
+	public static T Clamp<T>(this IList<T> list, int index)
+	{
+		return list[(index < 0) ? 0 : ((index >= list.Count) ? (list.Count - 1) : index)];
+	}
+
+	// Takes the first child holding a T (or the child of that name) out of the layout, inactive,
+	// as the mold its rows are copied from.
+	public static T CreateMold<T>(this Component layout, string name = null) where T : Component
+	{
+		foreach (Transform child in layout.transform)
+		{
+			T t = child.GetComponent<T>();
+			if (t != null && (name == null || child.name == name))
+			{
+				child.gameObject.SetActive(false);
+				child.SetParent(null);
+				return t;
+			}
+		}
+		return null;
+	}
+
+	public static void DestroyChildren(this Component c, bool destroyInactive = false, bool immediate = true)
+	{
+		foreach (Transform child in c.transform)
+		{
+			if (destroyInactive || child.gameObject.activeSelf)
+			{
+				if (immediate)
+				{
+					UnityEngine.Object.DestroyImmediate(child.gameObject);
+				}
+				else
+				{
+					UnityEngine.Object.Destroy(child.gameObject);
+				}
+			}
+		}
+	}
+
+	public static void RebuildLayout(this Component c, bool recursive = false)
+	{
+		UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(c.transform as UnityEngine.RectTransform);
 	}
 
 	public static T RandomItem<T>(this IList<T> list)

@@ -14,6 +14,12 @@ public static class IO
 		File.WriteAllText(path, JsonConvert.SerializeObject(obj, Formatting.Indented, setting));
 	}
 
+	// A copy through JSON.
+	public static T Duplicate<T>(T obj)
+	{
+		return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(obj));
+	}
+
 	// Null when the file is missing.
 	public static T LoadFile<T>(string path, bool compress = false, JsonSerializerSettings setting = null)
 	{

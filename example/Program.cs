@@ -24,11 +24,14 @@ namespace Example
 				case "preview":
 					Scenes.Preview(arg);
 					return 0;
+				case "pcc":
+					Scenes.PccTool();
+					return 0;
 				case "dungen":
 					Scenes.Dungen(arg ?? "RoundRooms", args.Length > 2 ? args[2] : null);
 					return 0;
 			}
-			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload|sound|preview> [args]");
+			Console.WriteLine("usage: dotnet run --project example -- <names|dungen|chainload|sound|preview|pcc> [args]");
 			return 1;
 		}
 	}

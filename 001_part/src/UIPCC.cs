@@ -154,8 +154,8 @@ public class UIPCC : MonoBehaviour
 
 	public void RandomizeData()
 	{
-		// Clearing colours with the toggle off makes SetPart pick new random colours.
-		if (!this.toggleRandomColor.isOn)
+		// Clearing colours with the toggle on makes SetPart pick new random colours.
+		if (this.toggleRandomColor.isOn)
 		{
 			foreach (string[] array in this.pcc.data.map.Values)
 			{
@@ -233,14 +233,20 @@ public class UIPCC : MonoBehaviour
 			PCC.Part part2 = this.pcc.data.GetPart(idPartsSet);
 			this.onShowPalette(this.pcc, idPartsSet, part2, this.actor);
 		});
-		// Numeric ids sort in number order; an id that fails to parse counts as 0, not 10000,
-		// since TryParse resets the value.
+		// Numeric ids sort in number order; an id that does not parse counts as 10000, so it sorts
+		// last.
 		availableParts.Sort(delegate(PCC.Part a, PCC.Part b)
 		{
-			int idA = 10000;
-			int idB = 10000;
-			int.TryParse(a.id, out idA);
-			int.TryParse(b.id, out idB);
+			int idA;
+			int idB;
+			if (!int.TryParse(a.id, out idA))
+			{
+				idA = 10000;
+			}
+			if (!int.TryParse(b.id, out idB))
+			{
+				idB = 10000;
+			}
 			return idA - idB;
 		});
 		// Slider positions start at 1 when the "none" entry is present.

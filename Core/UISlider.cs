@@ -1,0 +1,6 @@
+using UnityEngine.UI;
+
+// The game's slider.
+public class UISlider : Slider
+{
+}

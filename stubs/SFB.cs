@@ -1,0 +1,26 @@
+// Stand-in for the system file dialog (SFB, StandaloneFileBrowser), which these machines lack:
+// it asks for the path on the console; an empty answer is a cancel.
+using System;
+
+namespace SFB
+{
+	public static class StandaloneFileBrowser
+	{
+		private static string Ask(string title, string directory, string defaultName, string extension)
+		{
+			Console.WriteLine($"{title} [folder {directory}, name {defaultName}, .{extension}] path (empty to cancel):");
+			return Console.ReadLine() ?? "";
+		}
+
+		public static string SaveFilePanel(string title, string directory, string defaultName, string extension)
+		{
+			return StandaloneFileBrowser.Ask(title, directory, defaultName, extension);
+		}
+
+		public static string[] OpenFilePanel(string title, string directory, string extension, bool multiselect)
+		{
+			string path = StandaloneFileBrowser.Ask(title, directory, "", extension);
+			return path.Length == 0 ? new string[0] : new[] { path };
+		}
+	}
+}
