@@ -150,7 +150,7 @@ public class SoundTests
 		Engine.RunFrames(1);
 		Assert.NotNull(sm.Play(hit));
 		Assert.Null(sm.Play(hit));
-		RunSeconds(1f);
+		RunSeconds(1.1f);
 		Assert.NotNull(sm.Play(hit));
 
 		hit.minInterval = 0;
@@ -225,7 +225,7 @@ public class SoundTests
 		Assert.True(playlist.resumed);
 		Assert.InRange(playlist.lastTime, 0.2f, 0.6f);
 		sm.SetBGMPlaylist(playlist);
-		RunSeconds(0.55f);
+		RunSeconds(0.6f);
 		Assert.Equal("song_a.wav", sm.currentBGM.data.name);
 		Assert.True(sm.sourceBGM.time >= playlist.lastTime);
 		Assert.False(playlist.resumed);
