@@ -42,13 +42,7 @@ namespace Dungen
 
 		public static void Shuffle<T> (List<T> list)
 		{
-			for (int i = list.Count - 1; i > 0; i--)
-			{
-				int j = Random.Range (0, i + 1);
-				T t = list [i];
-				list [i] = list [j];
-				list [j] = t;
-			}
+			list.Shuffle ();
 		}
 
 		public static void SetCellsOfTypeAToB (MapData data, CellType a, CellType b)
