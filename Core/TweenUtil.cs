@@ -9,7 +9,7 @@ namespace Tween
 		{
 			if (tween != null)
 			{
-				tween.Kill(false);
+				tween.Kill();
 				tween = null;
 			}
 		}

@@ -23,13 +23,8 @@ namespace DG.Tweening
 
 		internal bool killed;
 
-		public void Kill(bool complete = false)
+		public void Kill()
 		{
-			if (!this.killed && complete)
-			{
-				this.apply?.Invoke(1f);
-				this.onComplete?.Invoke();
-			}
 			this.killed = true;
 		}
 	}
@@ -59,18 +54,15 @@ namespace DG.Tweening
 		}
 
 		// A null target kills every tween.
-		public static int Kill(object target, bool complete = false)
+		public static void Kill(object target)
 		{
-			int count = 0;
-			foreach (Tween t in DOTween.tweens.ToArray())
+			foreach (Tween t in DOTween.tweens)
 			{
-				if ((target == null || t.target == target) && !t.killed)
+				if (target == null || t.target == target)
 				{
-					t.Kill(complete);
-					count++;
+					t.Kill();
 				}
 			}
-			return count;
 		}
 
 		internal static void Update(float deltaTime)
