@@ -69,8 +69,6 @@ namespace Example
 			Engine.RunFrames(2);
 			preview.NextDir();
 			Engine.RunFrames(2);
-			preview.provider.SetDir();
-			preview.provider.SetSpriteIdle();
 			Console.WriteLine("angle: " + preview.angle + ", direction: " + preview.provider.currentDir + (preview.provider.IsFlip() ? " (flipped)" : ""));
 			Scenes.SaveSprite(preview.image.sprite, go.transform.localScale.x < 0, new Color(0.25f, 0.25f, 0.3f), "preview.png");
 		}

@@ -5,7 +5,7 @@ using BepInEx;
 using UnityEngine;
 using Xunit;
 
-public class ChainloadTests
+public class ChainloadTests : IDisposable
 {
 	readonly string root = Path.Combine(Path.GetTempPath(), "packages-" + Guid.NewGuid().ToString("N"));
 
@@ -19,6 +19,8 @@ public class ChainloadTests
 		Directory.CreateDirectory(Path.Combine(root, "Art"));
 		File.WriteAllText(Path.Combine(root, "Art", "readme.txt"), "no plugin here");
 	}
+
+	public void Dispose() => Directory.Delete(root, true);
 
 	[Fact]
 	public void APackagesPluginIsLoadedOnceTheModManagerIsReady()

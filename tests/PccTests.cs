@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PccTests
+public class PccTests : IDisposable
 {
 	readonly PCCManager pccm;
 
@@ -19,6 +19,12 @@ public class PccTests
 		Scenes.PccManagers();
 		Scenes.InitPccManagers();
 		pccm = PCCManager.current;
+	}
+
+	public void Dispose()
+	{
+		if (Directory.Exists(PCCManager.exportPath))
+			Directory.Delete(PCCManager.exportPath, true);
 	}
 
 	static PCCData Data(params string[] sets)
@@ -77,15 +83,17 @@ public class PccTests
 		PCC pcc = PCC.Get(Data());
 		pcc.Build(false);
 		Assert.False(pcc.data.isDirty);
-		Texture2D first = pcc.variation.tex;
+		Sprite sprite = pcc.variation.main[0, 0];
+		Color32 grey = Pixel(pcc, 15, 35);
+		pcc.data.map["body"][2] = "00FF00FF";
 		pcc.Build(false);
-		Assert.Same(first, pcc.variation.tex);
+		Assert.Equal(grey, Pixel(pcc, 15, 35));
 		pcc.Build(true);
-		Assert.NotSame(first, pcc.variation.tex);
-		Texture2D second = pcc.variation.tex;
-		pcc.data.SetColor("body", "00FF00FF");
+		Assert.Equal(new Color32(0, 255, 0, 255), Pixel(pcc, 15, 35));
+		pcc.data.SetColor("body", "0000FFFF");
 		pcc.Build(false);
-		Assert.NotSame(second, pcc.variation.tex);
+		Assert.Equal(new Color32(0, 0, 255, 255), Pixel(pcc, 15, 35));
+		Assert.Same(sprite, pcc.variation.main[0, 0]);
 	}
 
 	[Fact]
@@ -140,13 +148,15 @@ public class PccTests
 		Assert.Equal("male", data.GetPart("body").bodySet.id);
 		data.SwitchGender();
 		Assert.Equal("female", data.map["body"][0]);
+		data.SwitchGender(false);
+		Assert.Equal(("male", "female"), (data.map["body"][0], data.map["hair"][0]));
 
-		data.ChangePart("cloth", 1);
-		Assert.Equal("1", data.map["cloth"][1]);
-		data.ChangePart("cloth", 1);
-		Assert.Equal("2", data.map["cloth"][1]);
-		data.ChangePart("cloth", -1);
-		Assert.Equal("1", data.map["cloth"][1]);
+		PCCData male = PCCData.Create("male");
+		male.SetPart("cloth", "male", "2");
+		male.ChangePart("cloth", -1);
+		Assert.Equal(new[] { "male", "1" }, male.map["cloth"].Take(2));
+		male.ChangePart("cloth", -1);
+		Assert.Equal(new[] { "male", "3" }, male.map["cloth"].Take(2));
 	}
 
 	[Fact]
@@ -196,12 +206,12 @@ public class PccTests
 	[Fact]
 	public void ACustomBodyIsCutIntoAGridAndItsDerivedAnimationSharesTheSprites()
 	{
+		SpriteVariation sit = SpriteVariationManager.current.GetVariation("ghost", "sit");
 		SpriteVariation walk = SpriteVariationManager.current.GetVariation("ghost", "walk");
 		Assert.Equal("Custom", walk.cat);
 		Sprite s = walk.main[1, 2];
 		Assert.Equal((64f, 192f - 96f, 32f, 48f), (s.rect.x, s.rect.y, s.rect.width, s.rect.height));
 		Assert.Same(walk.main[3, 1], walk.idle[3, 0]);
-		SpriteVariation sit = SpriteVariationManager.current.GetVariation("ghost", "sit");
 		Assert.Same(walk.main, sit.main);
 		Assert.Equal("sit", sit.idAnime);
 		Assert.Null(SpriteVariationManager.current.GetVariation("ghost", "fly"));
@@ -238,14 +248,20 @@ public class PccTests
 		SpriteVariationImage preview = go.AddComponent<SpriteVariationImage>();
 		preview.image = go.AddComponent<Image>();
 		preview.SetPCC(PCC.Get(Data()));
-		Assert.NotNull(preview.image.sprite);
+		SpriteVariation variation = preview.pcc.variation;
+		Assert.Same(variation.idle[3, 0], preview.image.sprite);
 		Engine.RunFrames(1);
 		Assert.Equal(-1, go.transform.localScale.x);
 		preview.NextDir();
 		Assert.Equal(210, preview.angle);
+		Assert.Same(variation.idle[2, 0], preview.image.sprite);
 		preview.SwitchGender();
 		Assert.Equal("male", preview.pcc.data.map["body"][0]);
 		preview.Randomize();
+		PCC rebuilt = PCC.Get(new PCCData());
+		rebuilt.data.Set(preview.pcc.data);
+		rebuilt.Build(false);
+		Assert.Equal(rebuilt.variation.tex.GetPixels32(), preview.image.sprite.texture.GetPixels32());
 		Assert.Equal("male", preview.pcc.data.map["body"][0]);
 		Assert.True(preview.pcc.data.map.ContainsKey("face"));
 		Assert.False(preview.pcc.data.isDirty);

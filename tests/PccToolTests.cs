@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PccToolTests
+public class PccToolTests : IDisposable
 {
 	readonly UIPCC ui;
 
@@ -18,6 +18,12 @@ public class PccToolTests
 		PCCManager.exportPath = Path.Combine(Path.GetTempPath(), "pcctool-" + Guid.NewGuid().ToString("N")) + "/";
 		ui = Scenes.PccToolScene().ui;
 		Engine.RunFrames(1);
+	}
+
+	public void Dispose()
+	{
+		if (Directory.Exists(PCCManager.exportPath))
+			Directory.Delete(PCCManager.exportPath, true);
 	}
 
 	UIItemPCC Row(Component layout, int i) => layout.transform.Cast<Transform>().ElementAt(i).GetComponent<UIItemPCC>();
@@ -93,7 +99,8 @@ public class PccToolTests
 		Assert.All(Data.map.Values, v => Assert.Equal("male", v[0]));
 		ui.ToggleIncludeAll(true);
 		ui.SwitchGender();
-		Assert.All(Data.map.Values, v => Assert.Equal("male", v[0]));
+		Assert.Equal("female", Data.map["body"][0]);
+		Assert.All(Data.map.Where(p => p.Key != "body"), p => Assert.Equal("male", p.Value[0]));
 		ui.ToggleChild(true);
 		Assert.Equal(Figure.Child, Data.figure);
 		ui.RemoveAll();

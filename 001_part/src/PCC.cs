@@ -174,9 +174,17 @@ public class PCC
 			tex.SetPixels32(pixels);
 		}
 		tex.FixTransparency();
-		this.variation.Kill();
-		this.variation.tex = tex;
-		this.variation.BuildSprites(tex);
+		// Later builds render into the first texture, so the sprites already handed out show them.
+		if (this.variation.tex == null)
+		{
+			this.variation.tex = tex;
+			this.variation.BuildSprites(tex);
+		}
+		else
+		{
+			this.variation.tex.SetPixels32(tex.GetPixels32());
+			this.variation.tex.Apply();
+		}
 		this.data.isDirty = false;
 	}
 

@@ -116,7 +116,7 @@ public class PCCData
 
 	public PCC.BodySet GetBodySet()
 	{
-		return this.pccm.GetDefaultBodySet();
+		return this.GetPart("body")?.bodySet ?? this.pccm.GetDefaultBodySet();
 	}
 
 	public PCC.BodySet GetBodySet2()
@@ -344,8 +344,7 @@ public class PCCData
 
 	public void SwitchGender(bool changeParts = true)
 	{
-		// Starts from the body set the body part uses.
-		PCC.BodySet bodySet = this.GetPart("body")?.bodySet ?? this.GetBodySet();
+		PCC.BodySet bodySet = this.GetBodySet();
 		string id = bodySet.id;
 		string text = (bodySet.id == "female") ? "male" : "female";
 		if (changeParts)
@@ -357,6 +356,11 @@ public class PCCData
 					array[0] = text;
 				}
 			}
+		}
+		else if (this.map.ContainsKey("body"))
+		{
+			// Without changeParts only the body moves; the other parts keep their body set.
+			this.map["body"][0] = text;
 		}
 		// Makes sure a body part exists after the switch.
 		if (this.GetPart("body") == null)

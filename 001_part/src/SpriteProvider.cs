@@ -75,7 +75,7 @@ public class SpriteProvider
 
 	/// <summary>
 	/// Turns in 15-degree steps until the shown direction changes, at most 30 steps, which is 450
-	/// degrees.
+	/// degrees, then shows that direction.
 	/// </summary>
 	public void NextDir(float step = 15f)
 	{
@@ -89,6 +89,8 @@ public class SpriteProvider
 			}
 		}
 		this.setAngle(this.angle);
+		this.SetDir();
+		this.SetSpriteIdle();
 	}
 
 	public void PrevDir()

@@ -17,8 +17,8 @@ public class SpriteVariationImage : MonoBehaviour
     public void SetPCC(PCC _pcc)
     {
         pcc = _pcc;
-        // Callbacks must be wired before the provider is given a PCC or body, so the first sprite
-        // it produces reaches the image.
+        // The angle and callbacks must be handed over before the provider is given a PCC or body,
+        // so the first sprite it produces faces the angle and reaches the image.
         Init();
         provider.SetPCC(pcc);
         Update();
@@ -35,6 +35,7 @@ public class SpriteVariationImage : MonoBehaviour
 
     void Init()
     {
+        provider.angle = angle;
         provider.setAngle = a => angle = a;
         provider.onSetSprite = b => image.sprite = b;
     }

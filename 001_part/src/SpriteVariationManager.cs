@@ -62,7 +62,7 @@ public class SpriteVariationManager : MonoBehaviour
 
     /// <summary>
     /// Add throws on duplicate ids, so each actor source id must be unique and Init must run only
-    /// once. Each custom body's texture is registered as a variation under its key.
+    /// once. Each custom body's texture is registered, built, as a variation under its key.
     /// </summary>
     public void Init()
     {
@@ -74,6 +74,7 @@ public class SpriteVariationManager : MonoBehaviour
         foreach (var item in MOD.actorTextures)
         {
             var variation = new SpriteVariation(item);
+            variation.Build();
             map[variation.key] = variation;
         }
     }

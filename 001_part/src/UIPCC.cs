@@ -305,7 +305,7 @@ public class UIPCC : MonoBehaviour
 	public void SwitchGender()
 	{
 		this.actor.pcc.GetBodySet();
-		// Parts keep their body set when "include all" is on.
+		// With "include all" on, only the body moves; the other parts keep their body set.
 		this.actor.pcc.data.SwitchGender(!this.includeAll);
 		this.actor.Reset();
 		this.RefreshParts();
