@@ -83,7 +83,7 @@ public static class ClassExtension
 		return list[(index < 0) ? 0 : ((index >= list.Count) ? (list.Count - 1) : index)];
 	}
 
-	// Takes the first child holding a T (or the child of that name) out of the layout, inactive,
+	// Makes the first child holding a T (or the child of that name) inactive, left in the layout,
 	// as the mold its rows are copied from.
 	public static T CreateMold<T>(this Component layout, string name = null) where T : Component
 	{
@@ -93,7 +93,6 @@ public static class ClassExtension
 			if (t != null && (name == null || child.name == name))
 			{
 				child.gameObject.SetActive(false);
-				child.SetParent(null);
 				return t;
 			}
 		}
@@ -106,21 +105,14 @@ public static class ClassExtension
 		{
 			if (destroyInactive || child.gameObject.activeSelf)
 			{
-				if (immediate)
-				{
-					UnityEngine.Object.DestroyImmediate(child.gameObject);
-				}
-				else
-				{
-					UnityEngine.Object.Destroy(child.gameObject);
-				}
+				UnityEngine.Object.DestroyImmediate(child.gameObject);
 			}
 		}
 	}
 
+	// There is no layout engine here, so there is nothing to rebuild.
 	public static void RebuildLayout(this Component c, bool recursive = false)
 	{
-		UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(c.transform as UnityEngine.RectTransform);
 	}
 
 	public static T RandomItem<T>(this IList<T> list)

@@ -25,7 +25,7 @@ namespace Example
 					Scenes.Preview(arg);
 					return 0;
 				case "pcc":
-					Scenes.PccTool();
+					Scenes.PccTool(args[1..]);
 					return 0;
 				case "dungen":
 					Scenes.Dungen(arg ?? "RoundRooms", args.Length > 2 ? args[2] : null);

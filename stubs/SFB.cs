@@ -1,6 +1,8 @@
 // Stand-in for the system file dialog (SFB, StandaloneFileBrowser), which these machines lack:
-// it asks for the path on the console; an empty answer is a cancel.
+// it asks for the path on the console; an empty answer is a cancel, as is a file to open that
+// does not exist. A file to save gets the extension when the answer lacks it.
 using System;
+using System.IO;
 
 namespace SFB
 {
@@ -14,13 +16,14 @@ namespace SFB
 
 		public static string SaveFilePanel(string title, string directory, string defaultName, string extension)
 		{
-			return StandaloneFileBrowser.Ask(title, directory, defaultName, extension);
+			string path = StandaloneFileBrowser.Ask(title, directory, defaultName, extension);
+			return (path.Length == 0 || path.EndsWith("." + extension)) ? path : path + "." + extension;
 		}
 
 		public static string[] OpenFilePanel(string title, string directory, string extension, bool multiselect)
 		{
 			string path = StandaloneFileBrowser.Ask(title, directory, "", extension);
-			return path.Length == 0 ? new string[0] : new[] { path };
+			return File.Exists(path) ? new[] { path } : new string[0];
 		}
 	}
 }

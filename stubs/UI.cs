@@ -1,5 +1,5 @@
 // Stand-in for the game engine's UI widgets (UnityEngine.UI): the fields and events the game's
-// code uses; nothing is drawn and there is no layout engine, so layout rebuilds do nothing.
+// code uses; nothing is drawn and there is no layout engine.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -37,14 +37,32 @@ namespace UnityEngine.UI
 		public UnityEvent onClick = new UnityEvent();
 	}
 
+	// onValueChanged fires when isOn changes.
 	public class Toggle : Selectable
 	{
-		public bool isOn;
+		public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+
+		private bool on;
+
+		public bool isOn
+		{
+			get => this.on;
+			set
+			{
+				if (value != this.on)
+				{
+					this.on = value;
+					this.onValueChanged.Invoke(value);
+				}
+			}
+		}
 	}
 
 	public class InputField : Selectable
 	{
 		public string text = "";
+
+		public UnityEvent<string> onEndEdit = new UnityEvent<string>();
 	}
 
 	// The value stays between minValue and maxValue; onValueChanged fires when it changes.
@@ -122,12 +140,5 @@ namespace UnityEngine.UI
 
 	public class LayoutGroup : MonoBehaviour
 	{
-	}
-
-	public static class LayoutRebuilder
-	{
-		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
-		{
-		}
 	}
 }

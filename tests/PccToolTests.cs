@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+// The editor's controls are pressed by name, through the scene's wiring, as the pcc start does.
 public class PccToolTests : IDisposable
 {
 	readonly UIPCC ui;
@@ -26,12 +27,20 @@ public class PccToolTests : IDisposable
 			Directory.Delete(PCCManager.exportPath, true);
 	}
 
-	UIItemPCC Row(Component layout, int i) => layout.transform.Cast<Transform>().ElementAt(i).GetComponent<UIItemPCC>();
+	void Press(params string[] actions)
+	{
+		foreach (string action in actions)
+			Scenes.Press(ui, action);
+	}
+
+	UIItemPCC Row(Component layout, int i) => layout.GetComponentsInChildren<UIItemPCC>()[i];
+
+	string[] Shown() => ui.GetComponentsInChildren<UIItemPCC>().Select(r => $"{r.text.text} {r.text2?.text} {r.slider?.value} {r.buttonApplyFav?.interactable}").ToArray();
 
 	[Fact]
 	public void TheEditorOpensWithARowPerProfilePart()
 	{
-		Assert.Equal(PCCManager.current.genFull.parts.Select(p => "pcc_" + p.name).Select(id => id.lang()), ui.layoutParts.transform.Cast<Transform>().Select(t => t.GetComponent<UIItemPCC>().text.text));
+		Assert.Equal(PCCManager.current.genFull.parts.Select(p => ("pcc_" + p.name).lang()), ui.layoutParts.GetComponentsInChildren<UIItemPCC>().Select(r => r.text.text));
 		Assert.Equal("Body", Row(ui.layoutParts, 0).text.text);
 		Assert.Equal(new[] { "body" }, Data.map.Keys);
 		Assert.False(ui.windowPart.gameObject.activeSelf);
@@ -44,28 +53,27 @@ public class PccToolTests : IDisposable
 		UIItemPCC body = Row(ui.layoutParts, 0), hair = Row(ui.layoutParts, 3);
 		Assert.Equal((0f, 0f), (body.slider.minValue, body.slider.maxValue));
 		Assert.Equal(2f, hair.slider.maxValue);
-		hair.slider.value = 2;
+		Color32[] bare = ui.actor.pcc.variation.tex.GetPixels32();
+		Press("Hair/Slider=2");
 		Assert.Equal(("2", "2"), (Data.map["hair"][1], hair.text2.text));
+		Assert.NotEqual(bare, ui.actor.pcc.variation.tex.GetPixels32());
 		string color = Data.map["hair"][2];
 		for (int i = 0; i < 20 && Data.map["hair"][2] == color; i++)
-			hair.buttonColor.onClick.Invoke();
+			Press("Hair/Color");
 		Assert.NotEqual(color, Data.map["hair"][2]);
-		hair.slider.value = 0;
+		Press("Hair/Slider=0");
 		Assert.False(Data.map.ContainsKey("hair"));
 		Assert.Equal("", hair.text2.text);
 
-		body.buttonSetting.onClick.Invoke();
+		Press("Body/Setting");
 		WindowPart window = ui.windowPart;
 		Assert.True(window.gameObject.activeSelf);
 		Assert.Equal("female/body/1", window.textName.text);
 		Assert.Equal("100", window.inputWeight.text);
-		window.OnChangeWeight("7");
-		window.OnChangeWeight("heavy");
-		window.OnChangeTag("tall,,old");
-		window.ddColor2.value = 2;
+		Press("Weight=7", "Weight=heavy", "Tag=tall,,old", "Colors2=2");
 		PCC.Part part = window.part;
 		Assert.Equal((7, 3, PCC.Part.Colors.Hair), (part.setting.weight, part.setting.tags.Length, part.setting.colors2));
-		hair.buttonSetting.onClick.Invoke();
+		Press("Hair/Setting");
 		Assert.False(window.gameObject.activeSelf);
 	}
 
@@ -77,53 +85,50 @@ public class PccToolTests : IDisposable
 		cloth.map["0"] = new PCC.Part { id = "0", partsSet = cloth, bodySet = cloth.bodySet };
 		ui.RefreshParts();
 		UIItemPCC row = Row(ui.layoutParts, 5);
-		row.slider.value = 4;
+		Press("Clothes/Slider=4");
 		Assert.Equal("robe", row.text2.text);
-		row.slider.value = 1;
+		Press("Clothes/Slider=1");
 		Assert.Equal("0", row.text2.text);
 	}
 
 	[Fact]
 	public void TheEditorsButtonsRandomizeResetRecolourAndSwitch()
 	{
-		ui.RandomizeData();
+		Press("RandomizeData");
 		Assert.True(Data.map.ContainsKey("cloth"));
 		string[] colors = Data.map.Values.Select(v => v[2]).ToArray();
-		ui.toggleRandomColor.isOn = false;
-		ui.RandomizeData();
+		Press("ToggleRandomColor", "RandomizeData");
 		Assert.Equal(colors.Take(2), Data.map.Values.Select(v => v[2]).Take(2));
-		ui.RandomColor();
-		ui.OnClickReset();
+		Press("RandomColor", "Reset");
 		Assert.DoesNotContain("cloth", Data.map.Keys);
-		ui.SwitchGender();
+		Press("SwitchGender");
 		Assert.All(Data.map.Values, v => Assert.Equal("male", v[0]));
-		ui.ToggleIncludeAll(true);
-		ui.SwitchGender();
+		Press("IncludeAll", "SwitchGender");
 		Assert.Equal("female", Data.map["body"][0]);
 		Assert.All(Data.map.Where(p => p.Key != "body"), p => Assert.Equal("male", p.Value[0]));
-		ui.ToggleChild(true);
+		Press("Child");
 		Assert.Equal(Figure.Child, Data.figure);
-		ui.RemoveAll();
-		Assert.Equal(new[] { "body" }, Data.map.Keys);
+		Press("SwitchGender", "RemoveAll");
+		Assert.Equal(new[] { "male", "1" }, Assert.Single(Data.map).Value.Take(2));
 	}
 
 	[Fact]
 	public void FavouritesAreSavedAppliedAndReloaded()
 	{
-		UIItemPCC slot = Row(ui.layoutFavs, 1);
-		Assert.Equal("Favourite 2", slot.text.text);
-		Assert.False(slot.buttonApplyFav.interactable);
+		Assert.Equal("Fav 2", Row(ui.layoutFavs, 1).text.text);
+		Assert.False(Row(ui.layoutFavs, 1).buttonApplyFav.interactable);
 		Data.SetPart("hair", "female", "2", "00FF00FF");
-		slot.buttonSaveFav.onClick.Invoke();
+		Press("Fav 2/Save");
 		Assert.True(File.Exists(PCCManager.exportPath + "fav1"));
 		Data.RemovePart("hair");
-		slot = Row(ui.layoutFavs, 1);
-		Assert.True(slot.buttonApplyFav.interactable);
-		slot.buttonApplyFav.onClick.Invoke();
+		Assert.True(Row(ui.layoutFavs, 1).buttonApplyFav.interactable);
+		Press("Fav 2/Apply");
 		Assert.Equal("2", Data.map["hair"][1]);
 
+		string[] once = Shown();
 		ui.favs = new Fav[5];
-		ui.Init(PCCData.Create("male"), UIPCC.Mode.Body);
+		ui.Init(PCCData.Create("male"), UIPCC.Mode.Full);
+		Assert.Equal(once, Shown());
 		Assert.Equal("00FF00FF", ui.favs[1].data.map["hair"][2]);
 		Assert.Null(ui.favs[0].data);
 	}
@@ -131,19 +136,13 @@ public class PccToolTests : IDisposable
 	[Fact]
 	public void TheCharacterIsExportedAndImportedThroughTheDialog()
 	{
-		string file = PCCManager.exportPath + "me.txt";
 		Data.SetPart("hair", "female", "1", "0000FFFF");
-		Console.SetIn(new StringReader(file + "\n"));
-		ui.Export();
-		Engine.RunFrames(1);
+		Console.SetIn(new StringReader(PCCManager.exportPath + "me\n\n" + PCCManager.exportPath + "none.txt\n" + PCCManager.exportPath + "me.txt\n"));
+		Press("Export");
 		Data.RemovePart("hair");
-		Console.SetIn(new StringReader("\n"));
-		ui.Import();
-		Engine.RunFrames(1);
+		Press("Import", "Import");
 		Assert.False(Data.map.ContainsKey("hair"));
-		Console.SetIn(new StringReader(file + "\n"));
-		ui.Import();
-		Engine.RunFrames(1);
+		Press("Import");
 		Assert.Equal("0000FFFF", Data.map["hair"][2]);
 		Console.SetIn(new StringReader(""));
 	}
@@ -153,27 +152,24 @@ public class PccToolTests : IDisposable
 	{
 		TestActor actor = ui.actor;
 		Sprite first = actor.image.sprite;
-		ui.sliderDelta.value = 2;
+		Press("Speed=2");
 		Engine.RunFrames(10);
 		Assert.Equal(2, actor.speedMod);
 		Assert.NotSame(first, actor.image.sprite);
 		int dir = actor.provider.currentDir;
-		ui.NextDir();
-		Engine.RunFrames(1);
+		Press("NextDir");
 		Assert.NotEqual(dir, actor.provider.currentDir);
-		ui.PrevDir();
-		Engine.RunFrames(1);
+		Press("PrevDir");
 		Assert.Equal(dir, actor.provider.currentDir);
-		actor.sliderScale.value = 1;
-		Engine.RunFrames(1);
+		Press("Scale=1");
 		Assert.Equal((128f, 192f), (actor.body.sizeDelta.x, actor.body.sizeDelta.y));
-		ui.layoutColorButton.GetComponentsInChildren<Button>()[1].onClick.Invoke();
+		Press("Green");
 		Assert.Equal(new Color(0.3f, 0.6f, 0.3f), ui.bg.color);
 		Assert.EndsWith(" ms", ui.textTime.text);
 
 		ModItem<Texture2D> item = Data.GetPart("body").modTextures["walk"];
 		Texture2D before = item.GetObject();
-		Engine.SendApplicationFocus(true);
+		Press("focus");
 		Assert.NotSame(before, item.GetObject());
 	}
 }

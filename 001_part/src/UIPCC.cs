@@ -146,8 +146,9 @@ public class UIPCC : MonoBehaviour
 
 	public void RemoveAll()
 	{
+		PCC.BodySet bodySet = this.pcc.GetBodySet();
 		this.pcc.data.map.Clear();
-		this.pcc.data.SetFirstPart("body", this.pcc.GetBodySet().id);
+		this.pcc.data.SetFirstPart("body", bodySet.id);
 		this.actor.Reset();
 		this.RefreshParts();
 	}
@@ -277,7 +278,7 @@ public class UIPCC : MonoBehaviour
 				}
 				else
 				{
-					this.pcc.data.SetPart(part2.partsSet.id, part2.partsSet.bodySet.id, part2.id, null);
+					this.pcc.data.SetPart(part2);
 				}
 				uiitemPCC.text2.text = ((part2 != null) ? part2.id : "");
 				this.actor.Reset();
