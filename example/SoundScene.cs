@@ -42,16 +42,26 @@ namespace Example
 			return sm;
 		}
 
-		// The playlist asset that reads Package/Playlist/<folder>/list.txt.
+		// The playlist asset that reads Package/Playlist/<folder>/list.txt; its songs fade in.
 		public static Playlist StreamingPlaylist(string folder)
 		{
 			Playlist playlist = ScriptableObject.CreateInstance<Playlist>();
 			playlist.streamingFolder = folder;
 			playlist.moldData = Scenes.Bgm("playlist_mold", 0, 0f);
+			playlist.moldData.fadeAtStart = true;
 			return playlist;
 		}
 
 		static void Say(string text) => Console.WriteLine("== " + text);
+
+		static void PrintVolume(SoundSource song, int times)
+		{
+			for (int i = 0; i < times; i++)
+			{
+				Engine.RunFrames(3);
+				Console.WriteLine($"   {song.data.name}: volume {song.source.volume:0.00}");
+			}
+		}
 
 		public static void SoundStart()
 		{
@@ -82,9 +92,21 @@ namespace Example
 			ambience.EmitNight();
 			Engine.RunFrames(12);
 
-			Scenes.Say("the streaming playlist");
-			sm.SetBGMPlaylist(Scenes.StreamingPlaylist("Default"));
-			Engine.RunFrames(150);
+			Scenes.Say("the streaming playlist: its first song fades in over the fadeLength list.txt gives it");
+			Playlist playlist = Scenes.StreamingPlaylist("Default");
+			sm.SetBGMPlaylist(playlist);
+			Engine.RunFrames(18);
+			Scenes.PrintVolume(sm.currentBGM, 4);
+
+			Scenes.Say("the playlist is left and bgm_field replaces its song, which fades out over the fadeOutTime of #Option");
+			sm.SetBGMPlaylist(null);
+			SoundSource song = sm.currentBGM;
+			sm.PlayBGM((BGMData)sm.sounds[4]);
+			Scenes.PrintVolume(song, 4);
+
+			Scenes.Say("back to the playlist: it resumes its song where it was left, then goes on");
+			sm.SetBGMPlaylist(playlist);
+			Engine.RunFrames(120);
 
 			Scenes.Say("preview bgm_battle, play its part 2, fail it");
 			sm.SetBGMPlaylist(null);

@@ -1,7 +1,9 @@
 // Stand-in for the game engine's audio (UnityEngine, UnityEngine.Audio): no sound is output. An
-// AudioSource keeps its clip and settings, its time runs with the frames and playing ends at the
-// clip's end unless it loops; it prints a line when it starts or stops a clip, what a speaker
-// would let be heard. WWW reads a file; a WAV file's header gives the clip's length.
+// AudioSource keeps its clip and settings; with no clip it plays nothing. A clip starts on the
+// frame after the play call (and its delay), from the time and volume set by then; its time runs
+// with the frames and playing ends at the clip's end unless it loops. It prints a line when it
+// starts or stops a clip, what a speaker would let be heard. WWW reads a file; a WAV file's header
+// gives the clip's length.
 using System;
 using System.IO;
 
@@ -35,28 +37,24 @@ namespace UnityEngine
 
 		private float delay;
 
-		public void Play() => this.PlayDelayed(0f);
+		private bool started;
 
 		public void PlayDelayed(float delay)
 		{
-			this.delay = delay;
-			this.isPlaying = true;
-			if (delay <= 0f)
+			if (this.clip == null)
 			{
-				this.Begin();
+				return;
 			}
-		}
-
-		private void Begin()
-		{
-			Console.WriteLine($"[audio] play {this.clip?.name} at {this.time:0.##}s volume {this.volume:0.##} pitch {this.pitch:0.##}{(this.loop ? " loop" : "")}");
+			this.delay = delay;
+			this.started = false;
+			this.isPlaying = true;
 		}
 
 		public void Stop()
 		{
-			if (this.isPlaying)
+			if (this.isPlaying && this.started)
 			{
-				Console.WriteLine($"[audio] stop {this.clip?.name} at {this.time:0.##}s");
+				Console.WriteLine($"[audio] stop {this.clip.name} at {this.time:0.##}s volume {this.volume:0.##} pitch {this.pitch:0.##}");
 			}
 			this.isPlaying = false;
 			this.time = 0f;
@@ -64,18 +62,19 @@ namespace UnityEngine
 
 		internal override void EngineUpdate()
 		{
-			if (!this.isPlaying || this.clip == null)
+			if (!this.isPlaying)
 			{
 				return;
 			}
 			if (this.delay > 0f)
 			{
 				this.delay -= Time.deltaTime;
-				if (this.delay <= 0f)
-				{
-					this.Begin();
-				}
 				return;
+			}
+			if (!this.started)
+			{
+				this.started = true;
+				Console.WriteLine($"[audio] play {this.clip.name} at {this.time:0.##}s volume {this.volume:0.##} pitch {this.pitch:0.##}{(this.loop ? " loop" : "")}");
 			}
 			this.time += Time.deltaTime;
 			if (this.time >= this.clip.length)

@@ -65,11 +65,10 @@ namespace DG.Tweening
 			}
 		}
 
+		// A tween killed during the frame, even from another's OnComplete, does not run.
 		internal static void Update(float deltaTime)
 		{
-			List<Tween> list = DOTween.tweens;
-			DOTween.tweens = new List<Tween>();
-			foreach (Tween t in list)
+			foreach (Tween t in DOTween.tweens.ToArray())
 			{
 				if (t.killed)
 				{
@@ -83,11 +82,8 @@ namespace DG.Tweening
 					t.killed = true;
 					t.onComplete?.Invoke();
 				}
-				else
-				{
-					DOTween.tweens.Add(t);
-				}
 			}
+			DOTween.tweens.RemoveAll(t => t.killed);
 		}
 	}
 

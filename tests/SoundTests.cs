@@ -58,6 +58,11 @@ public class SoundTests
 		Assert.True(behaviour.source.source.isPlaying);
 		button.SetActive(false);
 		Assert.False(behaviour.source.source.isPlaying);
+		button.SetActive(true);
+		RunSeconds(0.4f);
+		sm.PlayBGM((BGMData)Data("bgm_field"));
+		button.SetActive(false);
+		Assert.True(sm.sourceBGM.isPlaying);
 		behaviour.SE_ClickGeneral();
 		Assert.NotNull(sm.GetSoundSource("click"));
 	}
@@ -103,8 +108,10 @@ public class SoundTests
 		sm.SetBGMPlaylist(playlist);
 		RunSeconds(0.6f);
 		Assert.Equal("song_a.wav", sm.currentBGM.data.name);
+		Assert.InRange(sm.sourceBGM.volume, 0.1f, 0.7f);
+		RunSeconds(0.3f);
 		Assert.Equal(0.8f, sm.sourceBGM.volume);
-		RunSeconds(1.2f);
+		RunSeconds(0.9f);
 		Assert.False(sm.sourceBGM.isPlaying);
 		RunSeconds(0.4f);
 		Assert.Equal("song_b.wav", sm.currentBGM.data.name);
@@ -116,6 +123,7 @@ public class SoundTests
 	public void AFailedBgmFadesAndStopsAndAPartRestartsIt()
 	{
 		BGMData battle = (BGMData)Data("bgm_battle");
+		battle.song.pitchDuration = 2;
 		battle.EditorPlay();
 		Engine.RunFrames(3);
 		battle.song.parts[2].Play();
@@ -129,6 +137,9 @@ public class SoundTests
 		RunSeconds(0.6f);
 		Assert.False(source.isPlaying);
 		Assert.Equal(0f, source.volume);
+		float pitch = source.pitch;
+		RunSeconds(0.3f);
+		Assert.Equal(pitch, source.pitch);
 	}
 
 	[Fact]
@@ -172,11 +183,11 @@ public class SoundTests
 	[InlineData(SoundData.VariationPlayMethod.Sequence)]
 	[InlineData(SoundData.VariationPlayMethod.RandomSkip)]
 	[InlineData(SoundData.VariationPlayMethod.Random)]
-	public void VariationsFollowTheirMethodAndNeverRepeatWithNoSameSound(SoundData.VariationPlayMethod method)
+	public void VariationsFollowTheirMethodAndNeverRepeatWithNoSameSoundOrRandomSkip(SoundData.VariationPlayMethod method)
 	{
 		SoundData step = Data("se_step");
 		step.variationPlayMethod = method;
-		step.noSameSound = true;
+		step.noSameSound = method != SoundData.VariationPlayMethod.RandomSkip;
 		List<string> clips = Enumerable.Range(0, 30).Select(_ => sm.Play(step).source.clip.name).ToList();
 		for (int i = 1; i < clips.Count; i++)
 			Assert.NotEqual(clips[i - 1], clips[i]);
@@ -184,6 +195,8 @@ public class SoundTests
 			Assert.Equal("step1,step2,step3,step1", string.Join(",", clips.Take(4)));
 		Assert.Equal(3, clips.Distinct().Count());
 		Assert.Same(step.lastVariation, step.variations.First(v => v.clip.name == clips[^1]));
+		step.volumeAsMTP = true;
+		Assert.Equal(0.5f * 0.4f, sm.Play(step).source.volume);
 	}
 
 	[Fact]
@@ -194,9 +207,9 @@ public class SoundTests
 		playlist.moldData.loop = 5;
 		playlist.OnSwitched();
 		Assert.Equal(new[] { "song_a.wav", "song_b.wav" }, playlist.list.Select(i => i.data.name));
-		Assert.Equal((0.5f, 1f, 0.5f, false), (playlist.startTime, playlist.fadeOutTime, playlist.interval, playlist.shuffle));
+		Assert.Equal((0.5f, 0.4f, 0.5f, false), (playlist.startTime, playlist.fadeOutTime, playlist.interval, playlist.shuffle));
 		BGMData a = playlist.list[0].data, b = playlist.list[1].data;
-		Assert.Equal((0.8f, 0.2f, 0), (a.volume, a.fadeLength, a.loop));
+		Assert.Equal((0.8f, 0.3f, 0), (a.volume, a.fadeLength, a.loop));
 		Assert.Equal((0.3f, 5), (b.volume, b.loop));
 		Assert.Equal(0.3f, playlist.moldData.volume);
 	}
@@ -221,9 +234,15 @@ public class SoundTests
 		sm.SetBGMPlaylist(playlist);
 		RunSeconds(0.9f);
 		sm.SetBGMPlaylist(null);
+		SoundSource song = sm.currentBGM;
 		sm.PlayBGM((BGMData)Data("bgm_field"));
 		Assert.True(playlist.resumed);
 		Assert.InRange(playlist.lastTime, 0.2f, 0.6f);
+		RunSeconds(0.2f);
+		Assert.True(song.source.isPlaying);
+		Assert.InRange(song.source.volume, 0.2f, 0.6f);
+		RunSeconds(0.25f);
+		Assert.False(song.source.isPlaying);
 		sm.SetBGMPlaylist(playlist);
 		RunSeconds(0.6f);
 		Assert.Equal("song_a.wav", sm.currentBGM.data.name);

@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using Tween;
 
 namespace Sound
 {
 	/// <summary>
-	/// Plays SoundData on pooled SoundSources, keeps the BGM and keeps the BGM playlist going.
+	/// Plays SoundData on SoundSources, keeps the BGM and keeps the BGM playlist going.
 	/// </summary>
 	public class SoundManager : MonoBehaviour
 	{
@@ -20,6 +19,7 @@ namespace Sound
 
 		List<SoundSource> pool = new List<SoundSource>();
 		bool playlistSongPlayed;
+		Playlist songPlaylist;
 
 		public AudioSource sourceBGM { get { return currentBGM ? currentBGM.source : null; } }
 
@@ -48,7 +48,7 @@ namespace Sound
 			return bgm ? PlayBGM(bgm) : PlaySource(data, pos, mtp);
 		}
 
-		SoundSource PlaySource(SoundData data, Vector3 pos, float mtp)
+		SoundSource PlaySource(SoundData data, Vector3 pos, float mtp, float fadeIn = 0)
 		{
 			if(!data)
 				return null;
@@ -74,7 +74,7 @@ namespace Sound
 			if(variation != null)
 			{
 				clip = variation.clip;
-				volume = variation.volume;
+				volume = data.volumeAsMTP ? volume * variation.volume : variation.volume;
 				pitch = variation.pitch;
 			}
 
@@ -90,6 +90,13 @@ namespace Sound
 			var bgm = data as BGMData;
 			if(bgm != null && bgm.song != null && bgm.song.parts.Count > 0)
 				source.time = bgm.song.parts[bgm.song.index].start;
+			// fadeIn, or the data's fadeLength when it fades at start, fades it in from silence.
+			var fade = fadeIn > 0 ? fadeIn : (data.fadeAtStart ? data.fadeLength : 0);
+			if(fade > 0)
+			{
+				source.volume = 0;
+				ss.tweenFade = source.DOFade(volume * mtp, fade);
+			}
 			source.PlayDelayed(data.delay);
 			data.lastPlayed = Time.timeSinceLevelLoad;
 
@@ -99,8 +106,9 @@ namespace Sound
 		}
 
 		/// <summary>
-		/// Sequence steps through the variations, RandomSkip jumps ahead by a random step and
-		/// Random picks any; noSameSound never repeats the variation played last.
+		/// Sequence steps through the variations, RandomSkip steps 1 to count-1 past the last one, so
+		/// it never repeats it, and Random picks any; noSameSound never repeats the variation played
+		/// last.
 		/// </summary>
 		SoundData.Variation PickVariation(SoundData data)
 		{
@@ -115,7 +123,7 @@ namespace Sound
 					index = data.variationIndex % count;
 					break;
 				case SoundData.VariationPlayMethod.RandomSkip:
-					index = (data.variationIndex + UnityEngine.Random.Range(0, count)) % count;
+					index = (data.variationIndex - 1 + UnityEngine.Random.Range(1, count)) % count;
 					break;
 				default:
 					index = UnityEngine.Random.Range(0, count);
@@ -129,12 +137,19 @@ namespace Sound
 			return data.lastVariation;
 		}
 
+		/// <summary>
+		/// As in the engine, a finished source is destroyed rather than reused, so whoever still
+		/// holds it finds it gone and cannot stop a later sound.
+		/// </summary>
 		SoundSource GetFreeSource()
 		{
-			foreach(var ss in pool)
+			foreach(var ss in pool.ToArray())
 			{
 				if(!ss.source.isPlaying)
-					return ss;
+				{
+					pool.Remove(ss);
+					Destroy(ss.gameObject);
+				}
 			}
 			var go = new GameObject("SoundSource");
 			var source = go.AddComponent<SoundSource>();
@@ -158,24 +173,28 @@ namespace Sound
 		}
 
 		/// <summary>
-		/// Replaces the BGM; startAt sets the time it starts from and fadeIn fades it in.
+		/// Replaces the BGM; startAt sets the time it starts from and fadeIn fades it in. A
+		/// playlist's song that is replaced fades out over its playlist's fadeOutTime, then stops.
 		/// </summary>
 		public SoundSource PlayBGM(BGMData data, float startAt = 0, float fadeIn = 0)
 		{
-			if(currentBGM && currentBGM.source.isPlaying)
-				currentBGM.Stop();
+			var old = currentBGM;
+			if(old && old.source.isPlaying)
+			{
+				if(songPlaylist && songPlaylist.fadeOutTime > 0 && songPlaylist.currentItem != null && old.data == songPlaylist.currentItem.data)
+				{
+					DOTween.Kill(old.source);
+					old.tweenFade = old.source.DOFade(0, songPlaylist.fadeOutTime).OnComplete(old.Stop);
+				}
+				else
+					old.Stop();
+			}
 
-			currentBGM = PlaySource(data, default(Vector3), 1);
+			currentBGM = PlaySource(data, default(Vector3), 1, fadeIn);
 			if(!currentBGM)
 				return null;
 			if(startAt > 0)
 				currentBGM.source.time = startAt;
-			if(fadeIn > 0)
-			{
-				var volume = currentBGM.source.volume;
-				currentBGM.source.volume = 0;
-				currentBGM.tweenFade = currentBGM.source.DOFade(volume, fadeIn);
-			}
 			return currentBGM;
 		}
 
@@ -211,6 +230,7 @@ namespace Sound
 			{
 				playlist.playedTime += Time.deltaTime;
 				playlistSongPlayed = true;
+				songPlaylist = playlist;
 				return;
 			}
 			if(playlistSongPlayed)

@@ -6,7 +6,7 @@ using Tween;
 namespace Sound
 {
 	/// <summary>
-	/// A pooled object that plays one SoundData; free for reuse once its source stops.
+	/// An object that plays one SoundData; once its source has stopped it is destroyed, not reused.
 	/// </summary>
 	public class SoundSource : MonoBehaviour
 	{
