@@ -135,8 +135,10 @@ public class PCC
 			this.variation = new SpriteVariation(item, "pcc", "walk", "pcc");
 			this.variation.Build(false);
 		}
-		Texture2D tex = null;
-		Color32[] pixels = null;
+		// Later builds render into the first texture, so the sprites already handed out show them.
+		Texture2D body = this.variation.item.GetObject(null);
+		Texture2D tex = this.variation.tex ?? new Texture2D(body.width, body.height);
+		Color32[] pixels = new Color32[tex.width * tex.height];
 		foreach (string id in PCC.layers)
 		{
 			ModItem<Texture2D> item = this.data.GetPart(id)?.modTextures.TryGetValue("walk", null);
@@ -145,11 +147,6 @@ public class PCC
 				continue;
 			}
 			Texture2D layer = item.GetObject(null);
-			if (tex == null)
-			{
-				tex = new Texture2D(layer.width, layer.height);
-				pixels = tex.GetPixels32();
-			}
 			Color tint = this.data.GetColor(id);
 			Color32[] src = layer.GetPixels32();
 			for (int i = 0; i < pixels.Length; i++)
@@ -164,26 +161,12 @@ public class PCC
 				}
 			}
 		}
-		if (tex == null)
-		{
-			Texture2D body = this.variation.item.GetObject(null);
-			tex = new Texture2D(body.width, body.height);
-		}
-		else
-		{
-			tex.SetPixels32(pixels);
-		}
+		tex.SetPixels32(pixels);
 		tex.FixTransparency();
-		// Later builds render into the first texture, so the sprites already handed out show them.
 		if (this.variation.tex == null)
 		{
 			this.variation.tex = tex;
 			this.variation.BuildSprites(tex);
-		}
-		else
-		{
-			this.variation.tex.SetPixels32(tex.GetPixels32());
-			this.variation.tex.Apply();
 		}
 		this.data.isDirty = false;
 	}
