@@ -236,6 +236,9 @@ public class PccTests : IDisposable
 		provider.angle = 300;
 		provider.SetDir();
 		Assert.Equal(2, provider.currentDir);
+		provider.NextDir();
+		Assert.Equal((345f, 0), (provider.angle, provider.currentDir));
+		Assert.Same(provider.vCurrent.idle[2, 0], provider.GetSpriteIdle());
 		provider.SetCustomBody("ghost");
 		Assert.False(provider.IsFlip());
 		Assert.Equal("ghost", provider.vCurrent.idBody);

@@ -66,11 +66,11 @@ public class SpriteProvider
 
 	/// <summary>
 	/// Angle plus 22.5 is wrapped and divided into 45-degree sectors; 30 degrees gives (52.5)/45 =
-	/// sector 1.
+	/// sector 1. Clamped, as in SetDir, to the variation's last direction.
 	/// </summary>
 	public int GetDirIdx()
 	{
-		return (int)(this.angle + 22.5f).ClampAngle() / 45;
+		return Math.Min((int)(this.angle + 22.5f).ClampAngle() / 45, this.vCurrent.dirs.Length - 1);
 	}
 
 	/// <summary>
@@ -130,7 +130,7 @@ public class SpriteProvider
 
 	public Sprite GetSpriteIdle()
 	{
-		return this.vCurrent.idle[this.vCurrent.dirs[4], 0];
+		return this.vCurrent.idle[this.vCurrent.dirs[Math.Min(4, this.vCurrent.dirs.Length - 1)], 0];
 	}
 
 	public void Animate(string id)

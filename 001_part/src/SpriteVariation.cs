@@ -215,8 +215,9 @@ public class SpriteVariation
         var ys = 0;
 
         totalDir = iw * ih;
-        idle = new Sprite[totalDir, 1];
-        main = new Sprite[totalDir, framesPerDir];
+        // Kept from an earlier cut, so the sprites it made are destroyed below.
+        idle ??= new Sprite[totalDir, 1];
+        main ??= new Sprite[totalDir, framesPerDir];
 
         for (var j = 0; j < totalDir; j++)
         {
@@ -234,8 +235,6 @@ public class SpriteVariation
 
                 var sprite = Sprite.Create(_tex, rect, pivot, m.baseSize, m.extrudeEdge, m.meshType);
 
-                // The arrays are allocated fresh just above, so these existing-sprite checks never
-                // find anything to destroy.
                 if (main[j, i] != null)
                     GameObject.DestroyImmediate(main[j, i]);
                 main[j, i] = sprite;
