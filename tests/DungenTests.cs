@@ -113,7 +113,8 @@ public class DungenTests
 		Assert.All(data.GetNeighbors(entrance), c => Assert.True(c.isOccupied));
 		Cell corner = data.rooms[0].GetCellsInRoom(data)[0];
 		Assert.Contains(Dir.S, corner.walls);
-		Assert.Contains(Dir.E, corner.walls);
+		Assert.Contains(Dir.W, corner.walls);
+		Assert.DoesNotContain(Dir.E, corner.walls);
 		Assert.DoesNotContain(data.cellsOnMap.Cast<Cell>(), c => c.IsBlock && c.walls.Count > 0);
 	}
 

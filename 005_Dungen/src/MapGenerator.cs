@@ -41,7 +41,7 @@ namespace Dungen
 
 						if (data.GetCell (cell.x + 1, cell.y, out otherCell))
 							if (otherCell.IsBlock)
-								cell.walls.Add (Dir.W);
+								cell.walls.Add (Dir.E);
 
 						if (data.GetCell (cell.x, cell.y - 1, out otherCell))
 							if (otherCell.IsBlock)
@@ -49,7 +49,7 @@ namespace Dungen
 
 						if (data.GetCell (cell.x - 1, cell.y, out otherCell))
 							if (otherCell.IsBlock)
-								cell.walls.Add (Dir.E);
+								cell.walls.Add (Dir.W);
 
 						// Cells next to stairs, entrances, exits and doors are marked occupied.
 						switch (cell.type.name)
