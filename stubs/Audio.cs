@@ -91,7 +91,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		private readonly string path;
 
@@ -122,6 +122,11 @@ namespace UnityEngine
 				}
 			}
 			return AudioClip.Create(Path.GetFileNameWithoutExtension(this.path), dataSize / (channels * bits / 8), channels, rate, stream);
+		}
+
+		// The file's bytes are managed memory; there is no download to release.
+		public void Dispose()
+		{
 		}
 	}
 }

@@ -165,7 +165,8 @@ public class Playlist : ScriptableObject
 		if(list.Count == 0)
 			return null;
 
-		return list[nextIndex];
+		// Play moves nextIndex past the song it starts, so that song is the current item.
+		return currentItem ?? list[nextIndex];
 	}
 
 	public void Play()
@@ -249,6 +250,7 @@ public class Playlist : ScriptableObject
 		yield return request;
 
 		item.data.clip = request.GetAudioClip(false, false);
+		request.Dispose();
 		Debug.Log("#sound Loaded Playlist Item:" + item.data.clip.length);
 		item.isLoading = false;
 	}
