@@ -1,6 +1,6 @@
 using System;
 
-// Types of the wider game that this part's interfaces name; nothing here uses their members.
+// Types of the wider game that these interfaces name; nothing here uses their members.
 [AttributeUsage(AttributeTargets.All)]
 public class AuthorAttribute : Attribute
 {
@@ -39,11 +39,4 @@ public class RenderRow
 
 public class RenderParam
 {
-}
-
-namespace Algorithms
-{
-	public struct WeightCell
-	{
-	}
 }
