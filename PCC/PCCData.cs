@@ -93,7 +93,6 @@ public class PCCData
 			idBodySet = "female";
 		}
 		PCC.BodySet bodySet = this.pccm.GetBodySet(idBodySet);
-		_ = PCC.commonSet;
 		// Saves the current hair colour first, so it can be restored after randomizing; white
 		// means no hair colour was found, so it is not kept.
 		Color hairColor = this.GetHairColor(false);
@@ -134,13 +133,13 @@ public class PCCData
 	{
 		// Returns null when the parts set is unset; the lookup in the body set itself throws if
 		// the stored ids are unknown.
-		string[] _map = this.map.TryGetValue(idPartsSet, null);
-		if (_map == null)
+		string[] raw = this.map.TryGetValue(idPartsSet, null);
+		if (raw == null)
 		{
 			return null;
 		}
-		PCC.BodySet bodySet = this.pccm.GetBodySet(_map[0]);
-		return bodySet.map[idPartsSet].GetPart(_map[1], false);
+		PCC.BodySet bodySet = this.pccm.GetBodySet(raw[0]);
+		return bodySet.map[idPartsSet].GetPart(raw[1], false);
 	}
 
 	/// <summary>
@@ -169,16 +168,16 @@ public class PCCData
 		// An existing colour on this slot wins over a random one, so swapping a part keeps its
 		// colour.
 		string[] raw = this.GetRaw(part.partsSet.id);
-		string text;
+		string strColor;
 		if (raw != null && raw[2] != null)
 		{
-			text = raw[2];
+			strColor = raw[2];
 		}
 		else
 		{
-			text = part.GetRandomColor();
+			strColor = part.GetRandomColor();
 		}
-		this.SetPart(part.partsSet.id, part.bodySet.id, part.id, text);
+		this.SetPart(part.partsSet.id, part.bodySet.id, part.id, strColor);
 	}
 
 	/// <summary>
@@ -304,16 +303,16 @@ public class PCCData
 	public Color GetColor(string idPartsSet)
 	{
 		string[] array = this.map.TryGetValue(idPartsSet, null);
-		Color clear;
+		Color color;
 		if (array != null && !array[2].IsEmpty())
 		{
-			ColorUtility.TryParseHtmlString("#" + array[2], out clear);
-			return clear;
+			ColorUtility.TryParseHtmlString("#" + array[2], out color);
+			return color;
 		}
 		if (this.colors.ContainsKey(idPartsSet))
 		{
-			ColorUtility.TryParseHtmlString("#" + this.colors[idPartsSet], out clear);
-			return clear;
+			ColorUtility.TryParseHtmlString("#" + this.colors[idPartsSet], out color);
+			return color;
 		}
 		return new Color(0.5f, 0.5f, 0.5f, 1f);
 	}
@@ -346,26 +345,26 @@ public class PCCData
 	{
 		PCC.BodySet bodySet = this.GetBodySet();
 		string id = bodySet.id;
-		string text = (bodySet.id == "female") ? "male" : "female";
+		string idOther = (bodySet.id == "female") ? "male" : "female";
 		if (changeParts)
 		{
 			foreach (string[] array in this.map.Values)
 			{
 				if (array[0] == id)
 				{
-					array[0] = text;
+					array[0] = idOther;
 				}
 			}
 		}
 		else if (this.map.ContainsKey("body"))
 		{
 			// Without changeParts only the body moves; the other parts keep their body set.
-			this.map["body"][0] = text;
+			this.map["body"][0] = idOther;
 		}
 		// Makes sure a body part exists after the switch.
 		if (this.GetPart("body") == null)
 		{
-			this.SetFirstPart("body", text);
+			this.SetFirstPart("body", idOther);
 		}
 		this.isDirty = true;
 	}
@@ -375,12 +374,8 @@ public class PCCData
 	/// </summary>
 	public static PCCData Create(string idBodySet)
 	{
-		PCCData pccdata = null;
-		if (pccdata == null)
-		{
-			pccdata = new PCCData();
-			pccdata.SetFirstPart("body", idBodySet);
-		}
+		PCCData pccdata = new PCCData();
+		pccdata.SetFirstPart("body", idBodySet);
 		return pccdata;
 	}
 

@@ -79,11 +79,11 @@ public class SpriteProvider
 	/// </summary>
 	public void NextDir(float step = 15f)
 	{
-		int num = this.vCurrent.dirs[this.GetDirIdx()];
+		int dir = this.vCurrent.dirs[this.GetDirIdx()];
 		for (int i = 0; i < 30; i++)
 		{
 			this.angle += step;
-			if (this.vCurrent.dirs[this.GetDirIdx()] != num)
+			if (this.vCurrent.dirs[this.GetDirIdx()] != dir)
 			{
 				break;
 			}
@@ -100,8 +100,8 @@ public class SpriteProvider
 
 	public void SetDir()
 	{
-		int num = (int)(this.angle + 22.5f).ClampAngle();
-		this.dirIdx = num / 45;
+		int degrees = (int)(this.angle + 22.5f).ClampAngle();
+		this.dirIdx = degrees / 45;
 		// Clamped because a variation may have fewer than eight directions.
 		if (this.dirIdx >= this.vCurrent.dirs.Length)
 		{

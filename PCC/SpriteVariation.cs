@@ -122,11 +122,11 @@ public class SpriteVariation
 
         // The texture id must contain an underscore; the part after it is "anime" or
         // "anime-unique", e.g. "x_sit-2" gives anime "sit" and unique "2".
-        var splited = _item.id.Split('_')[1].Split('-');
+        var split = _item.id.Split('_')[1].Split('-');
         idBody = item.parent;
-        idAnime = splited[0];
-        if (splited.Length > 1)
-            idUnique = splited[1];
+        idAnime = split[0];
+        if (split.Length > 1)
+            idUnique = split[1];
         source = m.mapSource[keySource];
     }
 

@@ -60,30 +60,29 @@ public class SpriteVariationSource
         forceAngle = source["forceAngle"] == "yes";
         cancelMotion = source["cancelMotion"] == "yes";
 
-        var format = source["format"];
+        var text = source["format"];
         var formats = SpriteVariationManager.current.formats;
         // Format "8" resolves the field named D8 on the shared formats; empty gives D5.
-        this.format = format.IsEmpty() ? formats.D5 : ("D" + format).ToField<SpriteVariationManager.Format>(SpriteVariationManager.current.formats);
+        this.format = text.IsEmpty() ? formats.D5 : ("D" + text).ToField<SpriteVariationManager.Format>(SpriteVariationManager.current.formats);
 
 
-        format = source["frames"];
-        framesPerDir = format.IsEmpty() ? 4 : int.Parse(format);
+        text = source["frames"];
+        framesPerDir = text.IsEmpty() ? 4 : int.Parse(text);
 
-        format = source["loop"];
-        loopType = format.IsEmpty() ? SpriteVariation.LoopType.pingpong : format.ToEnum<SpriteVariation.LoopType>();
+        text = source["loop"];
+        loopType = text.IsEmpty() ? SpriteVariation.LoopType.pingpong : text.ToEnum<SpriteVariation.LoopType>();
 
         // Size;
-        string[] re = null;
-        re = source["pivot"].IsEmpty("500,0").Split(',');
+        string[] values = source["pivot"].IsEmpty("500,0").Split(',');
         // Pivot is given in thousandths: "500,0" becomes (0.5, 0). A single value falls back to
         // the default pivot.
-        pivot = re.Length > 1 ? new Vector2(int.Parse(re[0]) / 1000.0f, int.Parse(re[1]) / 1000.0f) : new Vector2(0.5f, 0);
+        pivot = values.Length > 1 ? new Vector2(int.Parse(values[0]) / 1000.0f, int.Parse(values[1]) / 1000.0f) : new Vector2(0.5f, 0);
 
-        re = source["size"].IsEmpty("1000,1000").Split(',');
+        values = source["size"].IsEmpty("1000,1000").Split(',');
         // Size also uses thousandths: "1000,1000" becomes (1, 1); a missing second value gives
         // height 1.
-        size = new Vector2(re.Length > 0 ? int.Parse(re[0]) / 1000.0f : 1, 0);
-        size.y = re.Length > 1 ? int.Parse(re[1]) / 1000.0f : 1;
+        size = new Vector2(values.Length > 0 ? int.Parse(values[0]) / 1000.0f : 1, 0);
+        size.y = values.Length > 1 ? int.Parse(values[1]) / 1000.0f : 1;
 
         exitOnMove = id == "sit" || id == "sleep";
 

@@ -86,13 +86,13 @@ public class TestActor : MonoBehaviour
 		this.provider.SetSpriteMain();
 		// The slider adds to a base factor of 1, so 0 shows base size; layout is rebuilt only when
 		// the factor changes.
-		float num = 1f + this.sliderScale.value;
-		Vector2 vector = this.baseSize * num;
-		this.body.sizeDelta = vector;
-		if (num != this.lastScale)
+		float factor = 1f + this.sliderScale.value;
+		Vector2 size = this.baseSize * factor;
+		this.body.sizeDelta = size;
+		if (factor != this.lastScale)
 		{
-			this.lastScale = num;
-			(this.transform as RectTransform).sizeDelta = vector;
+			this.lastScale = factor;
+			(this.transform as RectTransform).sizeDelta = size;
 			this.transform.localScale = this.ui.scale;
 			this.parentLayout.RebuildLayout(false);
 		}

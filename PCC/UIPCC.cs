@@ -251,23 +251,23 @@ public class UIPCC : MonoBehaviour
 			return idA - idB;
 		});
 		// Slider positions start at 1 when the "none" entry is present.
-		int num = (idPartsSet != "body") ? 1 : 0;
+		int position = (idPartsSet != "body") ? 1 : 0;
 		foreach (PCC.Part part2 in availableParts)
 		{
 			if (part2 == part)
 			{
-				uiitemPCC.slider.value = (float)num;
+				uiitemPCC.slider.value = position;
 				uiitemPCC.text2.text = part2.id;
 			}
 			list.Add(part2);
 			uiitemPCC.part = part2;
-			num++;
+			position++;
 		}
 		if (uiitemPCC.slider)
 		{
 			UISlider slider = uiitemPCC.slider;
 			slider.minValue = 0f;
-			slider.maxValue = (float)(list.Count - 1);
+			slider.maxValue = list.Count - 1;
 			slider.onValueChanged.AddListener(delegate(float a)
 			{
 				// Clamp keeps the slider value inside the list.
@@ -305,7 +305,6 @@ public class UIPCC : MonoBehaviour
 
 	public void SwitchGender()
 	{
-		this.actor.pcc.GetBodySet();
 		// With "include all" on, only the body moves; the other parts keep their body set.
 		this.actor.pcc.data.SwitchGender(!this.includeAll);
 		this.actor.Reset();
@@ -319,7 +318,7 @@ public class UIPCC : MonoBehaviour
 
 	public void ToggleChild(bool a)
 	{
-		this.pcc.data.SetFigure((Figure)(a ? 1 : 0));
+		this.pcc.data.SetFigure(a ? Figure.Child : Figure.Adult);
 		this.actor.Reset();
 	}
 

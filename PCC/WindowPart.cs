@@ -81,15 +81,15 @@ public class WindowPart : MonoBehaviour
 			"/",
 			this.part.id
 		});
-		this.inputWeight.text = (this.part.setting.weight.ToString() ?? "");
+		this.inputWeight.text = this.part.setting.weight.ToString();
 		this.inputTag.text = (this.part.setting.tag ?? "");
 		ModItem<Texture2D> modItem = this.part.modTextures.TryGetValue("walk", null);
-		Texture2D x = (modItem != null) ? modItem.GetObject(null) : null;
+		Texture2D tex = (modItem != null) ? modItem.GetObject(null) : null;
 		Sprite sprite = null;
-		if (x)
+		if (tex)
 		{
 			// Shows the top-left 80x80 cell of the walk texture as a preview.
-			sprite = Sprite.Create(x, new Rect(0f, (float)(x.height - 80), 80f, 80f), new Vector2(0.5f, 0.5f));
+			sprite = Sprite.Create(tex, new Rect(0f, tex.height - 80, 80f, 80f), new Vector2(0.5f, 0.5f));
 		}
 		this.imagePart.sprite = sprite;
 		// A colour not in the list gives index -1.
