@@ -100,9 +100,7 @@ namespace Dungen
 				data.syncGameBounds = true;
 				OnGenerate ();
 
-				bool valid = IsValid ();
-
-				if (valid)
+				if (IsValid ())
 					break;
 			}
 

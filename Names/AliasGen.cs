@@ -127,7 +127,6 @@ public class AliasGen
 		if (list != null)
 			return;
 		var excelData = Lang.alias;
-		excelData.BuildList();
 		// lastItem is seeded with row 0 so the "k" comparison in the part getters has a value from
 		// the first call on.
 		list = excelData.BuildList();
@@ -175,9 +174,9 @@ public class AliasGen
 			if (rnd(mix.chance) != 0)
 				continue;
 			var text = "";
-			foreach (var text2 in mix.texts)
+			foreach (var token in mix.texts)
 			{
-				switch (text2)
+				switch (token)
 				{
 					case "N":
 						text += NounPart;
@@ -195,7 +194,7 @@ public class AliasGen
 
 				// Tokens other than the four part codes are inserted literally, such as spaces or
 				// words.
-				text += text2;
+				text += token;
 			}
 
 			return text;

@@ -33,7 +33,7 @@ public class NameGen
 	{
 		string text;
 		// Column "a" is rerolled until it is non-empty. Column "b" may be empty.
-		do text = list[Rand.Range(1, list.Count)]["a"]; while (!(text != ""));
+		do text = list[Rand.Range(1, list.Count)]["a"]; while (text == "");
 		return text;
 	}
 

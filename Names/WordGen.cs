@@ -47,12 +47,12 @@ public class WordGen
 	{
 		if (!initialized)
 			Init();
-		var rawItem = groups[idGroup];
+		var rows = groups[idGroup];
 		string text = null;
 		// Up to 1000 tries to find a row whose name is non-empty. The result can still be empty.
 		for (var i = 0; i < 1000; i++)
 		{
-			text = rawItem.RandomItem().GetText("name");
+			text = rows.RandomItem().GetText("name");
 			if (!text.IsEmpty())
 				break;
 		}
@@ -99,18 +99,18 @@ public class WordGen
 			if (Rand.rnd(mix.chance) != 0)
 				continue;
 			var str = "";
-			foreach (var text2 in mix.texts)
+			foreach (var token in mix.texts)
 			{
 				// "$group" inserts a word from that group. "D" is the base word, which is the
 				// group name itself when room is set.
-				if (text2.StartsWith('$'))
+				if (token.StartsWith('$'))
 				{
-					var idGroup2 = text2.Replace("$", "");
+					var idGroup2 = token.Replace("$", "");
 					str += Get(idGroup2);
 				}
 				else
 				{
-					switch (text2)
+					switch (token)
 					{
 						case "#merge":
 							doMerge = true;
@@ -137,7 +137,7 @@ public class WordGen
 							str += alias;
 							break;
 						default:
-							str += text2;
+							str += token;
 							break;
 					}
 				}
